@@ -1,0 +1,45 @@
+using Android.App;
+using Android.OS;
+using Android.Content.PM;
+using Android.Views;
+using MonoDroid.Dialog;
+
+namespace Peldeto
+{
+    [Activity(WindowSoftInputMode = SoftInput.AdjustPan, ConfigurationChanges=ConfigChanges.KeyboardHidden | ConfigChanges.Orientation, LaunchMode=LaunchMode.SingleTop)]
+    public class FinalActivity : PeldetoDialogActivity
+	{
+        public FinalActivity()
+        {
+        }
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            // Root must be built before base.OnCreate, which presumably renders it.
+            InitializeRoot();
+            base.OnCreate(bundle);
+        }
+
+        private void InitializeRoot()
+        {
+            var root = new RootElement("Peldeto Languages");
+
+            var section = new PeldetoSection(@"END");
+            section.Add(new PeldetoStringElement(LWGlobals.strLblSctnEnd));
+            section.Add(new PeldetoStringElement(LWGlobals.strLblClckNext));
+            section.Add(new PeldetoLabelButtonElement("", LWGlobals.strLblBack2Menu, PeldetoMenu1_Click));
+
+            root.Add(section);
+
+            Root = root;
+        }
+
+        void PeldetoMenu1_Click ()
+        {
+            // This screen is closed before the menu opens so Back does not return to the
+            // end-of-section message.
+            Finish ();
+            StartNew (typeof(CourseMenuActivity));
+        }
+    }
+}

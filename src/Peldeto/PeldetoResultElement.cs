@@ -1,0 +1,80 @@
+using System;
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using Android.Media;
+using MonoDroid.Dialog;
+
+namespace Peldeto
+{
+    public class PeldetoResultElement: StringElement
+    {
+        private string _answer;
+        public bool ShowingGlossary = false;
+
+		public PeldetoResultElement (string caption, string value, string answer, string aPathToAudio, Activity aActivity)
+			: base (caption, value, 23)
+        {
+            _answer = answer;
+            if (!string.IsNullOrEmpty(aPathToAudio))
+            {
+                // The asset name is the given path with ".wav" appended; with a null or empty path
+                // no audio is attached and the value is not clickable.
+                PathToAudio = aPathToAudio + ".wav";
+            }
+            PeldetoActivity = aActivity;
+		}
+
+        public override View GetView(Android.Content.Context context, View convertView, ViewGroup parent)
+        {
+            TextView tv1;
+            TextView tv2;
+            TextView tv3;
+            View view = DroidResources.LoadResultLayout(context, convertView, parent, LayoutId, out tv1, out tv2, out tv3);
+            if (view != null)
+            {
+                tv1.Text = Caption; // native text
+                tv2.Text = Value; // foreign text
+                if (!string.IsNullOrEmpty(PathToAudio))
+                {
+                    // A handler is added on every GetView call, so a recycled view can end up
+                    // playing the clip more than once per tap.
+                    tv2.Click += (e, s) => PlayAudio();
+                }
+                // The glossary list has no learner answers, so the third column is hidden there.
+                if (PeldetoActivity is GlossaryActivity)
+                {
+                    tv3.Visibility = ViewStates.Gone;
+                }
+                else
+                {
+                    tv3.Text = _answer;
+                }
+            }
+            return view;
+        }
+
+        public string PathToAudio { get; set; }
+        public Activity PeldetoActivity { get; set; }
+
+		private void PlayAudio ()
+		{
+			if (LWGlobals.PeldetoMediaPlayer != null && UserSettings.PlayAudio) {
+				try {
+					// Any failure opening or playing the asset is swallowed, so a missing clip
+					// plays nothing.
+					var afd = PeldetoActivity.Assets.OpenFd (PathToAudio);
+					if (afd != null) {
+						// The shared player must be Reset before a new data source can be set.
+						LWGlobals.PeldetoMediaPlayer.Reset ();
+						LWGlobals.PeldetoMediaPlayer.SetDataSource (afd.FileDescriptor, afd.StartOffset, afd.Length);
+						LWGlobals.PeldetoMediaPlayer.Prepare ();
+						LWGlobals.PeldetoMediaPlayer.Looping = false;
+						LWGlobals.PeldetoMediaPlayer.Start ();
+					}
+				} catch (Exception) { 
+				}
+			}
+        }    
+    }
+}

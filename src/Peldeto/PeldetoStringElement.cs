@@ -1,0 +1,75 @@
+using Android.Views;
+using MonoDroid.Dialog;
+using Android.Content;
+
+namespace Peldeto
+{
+	public class PeldetoStringElement : StringElement
+	{
+		public PeldetoStringElement (string aCaption) : base(aCaption,21)
+		{
+
+		}
+
+		public PeldetoStringElement (string aCaption, int aLayoutId) : base(aCaption,aLayoutId)
+		{
+
+		}
+
+		#region implemented abstract members of Element
+
+		public override View GetView (Context context, View convertView, ViewGroup parent)
+		{
+			View v = DroidResources.LoadPeldetoStringElementLayout (context,convertView,parent, LayoutId,ref _caption);
+
+			// The loader fills _caption through ref, and it is only used when a view came back; a
+			// null view is returned without setting text.
+			if (v != null) {
+				_caption.Text = Caption;
+
+				// Zero means no size was set, so the layout's own text size stays.
+				if(FontSize != 0)
+					_caption.TextSize	= FontSize;
+
+				// Entries without a Tapped action get no click handler.
+				if(Tapped != null)
+					v.Click+= delegate{ Tapped(); };
+			}
+			return v;
+		}
+
+		#endregion
+	}
+
+	public class PeldetoIntroStringElement : StringElement
+	{
+		public PeldetoIntroStringElement (string aCaption) : base(aCaption,22)
+		{
+			
+		}
+		
+		public PeldetoIntroStringElement (string aCaption, int aLayoutId) : base(aCaption,aLayoutId)
+		{
+		}
+		
+		#region implemented abstract members of Element
+		
+		public override View GetView (Context context, View convertView, ViewGroup parent)
+		{
+			View v = DroidResources.LoadPeldetoStringElementLayout (context,convertView,parent, 22,ref _caption);
+			
+			if (v != null) {
+				_caption.Text = Caption;
+				
+				if(FontSize != 0)
+					_caption.TextSize	= FontSize;
+				
+				if(Tapped != null)
+					v.Click+= delegate{ Tapped(); };
+			}
+			return v;
+		}
+		
+		#endregion
+	}
+}
