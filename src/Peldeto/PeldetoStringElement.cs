@@ -20,9 +20,9 @@ namespace Peldeto
 
 		public override View GetView (Context context, View convertView, ViewGroup parent)
 		{
-			View v = DroidResources.LoadPeldetoStringElementLayout (context,convertView,parent, LayoutId,ref _caption);
+			View v = DroidResources.LoadPeldetoStringElementLayout (context,convertView,parent, LayoutId,out _caption);
 
-			// The loader fills _caption through ref, and it is only used when a view came back; a
+			// The loader fills _caption through out, and it is only used when a view came back; a
 			// null view is returned without setting text.
 			if (v != null) {
 				_caption.Text = Caption;
@@ -56,7 +56,7 @@ namespace Peldeto
 		
 		public override View GetView (Context context, View convertView, ViewGroup parent)
 		{
-			View v = DroidResources.LoadPeldetoStringElementLayout (context,convertView,parent, 22,ref _caption);
+			View v = DroidResources.LoadPeldetoStringElementLayout (context,convertView,parent, 22,out _caption);
 			
 			if (v != null) {
 				_caption.Text = Caption;

@@ -54,11 +54,11 @@ namespace MonoDroid.Dialog
 			// The bitmaps are decoded once and then reused on every GetView.
 			if (_audioOn == null)
 			{
-				_audioOn = BitmapFactory.DecodeResource(context.Resources, Peldeto.Resource.Drawable.speaker);
+				_audioOn = BitmapFactory.DecodeResource(context.Resources, Peldeto.Resource.Drawable.audioon);
 			}
 			if (_audioOff == null)
 			{
-				_audioOff = BitmapFactory.DecodeResource(context.Resources, Peldeto.Resource.Drawable.speaker_off);
+				_audioOff = BitmapFactory.DecodeResource(context.Resources, Peldeto.Resource.Drawable.audiooff);
 			}
 
 			View mainView = DroidResources.LoadNavigationLayout(context, convertView, parent, LayoutId, out _audioButton, out _nextButton, out _exitButton);
