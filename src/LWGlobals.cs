@@ -459,6 +459,8 @@ static class LWGlobals
         // keep the English sound setting set above.
         if (sngConfigVersion >= 4)
         {
+            //labels that the file does not carry keep their defaults
+            DefaultLabelStrings();
             //before this, no language sound is used
             ReadLabelStrings(ref twConfigFile);
             //read the flag to determine whether this course uses the language sound
@@ -570,6 +572,8 @@ static class LWGlobals
             // Version gate: label strings and the sound flag exist only from version 4.
             if (sngConfigVersion >= 4)
             {
+                //labels that the file does not carry keep their defaults
+                DefaultLabelStrings();
                 //before this, no language sound is used
                 ReadLabelStrings(ref twConfigFile);
                 //read the flag to determine whether this course uses the language sound

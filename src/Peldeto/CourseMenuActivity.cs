@@ -75,7 +75,7 @@ namespace Peldeto
 							while(strInstruct != null)
 							{
 								String modded = XORText.ConvNums2Chars(ref strInstruct);
-								String final = XORText.XORString ("XOR_KEY_PLACEHOLDER", modded);
+								String final = XORText.XORString (LWGlobals.XOR_KEYWORD, modded);
 								LWGlobals.LessonList.Add(final);
 								strInstruct = LWGlobals.twInstructFile.ReadLine();
 							}
