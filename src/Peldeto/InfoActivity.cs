@@ -56,9 +56,8 @@ namespace Peldeto
 				case 3:
 					section = GetPage3();
 					break;
-				// Without a courses file, section stays null here and the section.Add below
-				// throws.
 				case 4:
+					section = new PeldetoSection("");
 					if (_haveConfig)
 					{
 						// Config and intro files are plain UTF-8 text, so the shared encrypted

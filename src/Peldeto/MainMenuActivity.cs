@@ -13,7 +13,7 @@ using System.IO;
 
 namespace Peldeto
 {
-    [Activity(MainLauncher = true, WindowSoftInputMode = SoftInput.AdjustPan)]
+    [Activity(WindowSoftInputMode = SoftInput.AdjustPan)]
 	public class MainMenuActivity : PeldetoDialogActivity
 	{
 		int intNumCourses;
@@ -67,9 +67,8 @@ namespace Peldeto
 				
 				foreach (var course in courseList)
 				{
-					// Loads each course's config into the globals. Values read for one course stay
-					// in place until the next read, and the button lambdas use whatever is current
-					// when tapped.
+					// Loads each course's config into the globals; each button reads its own
+					// course's config again when tapped.
 					LWGlobals.ReadConfigFile(this, course.Path);
 					String caption = course.Name;
 					String selectedCourse = course.Path;
@@ -78,7 +77,7 @@ namespace Peldeto
 					// Swaps the last character of the language filename for the level digit, so
 					// "ABC1" with "Level 3" becomes "ABC3". Only single-digit levels work this
 					// way.
-					var item1 = new ButtonElement (caption, () => { LWGlobals.strLevel = selectedLevel; LWGlobals.SelectedCourse = selectedCourse; LWGlobals.strLangFilename = LWGlobals.strLangFilename.Substring(0,LWGlobals.strLangFilename.Length-1) + LWGlobals.strLevel.Substring(LWGlobals.strLevel.Length-1); StartNew(typeof(Page1Activity)); }, 24);
+					var item1 = new ButtonElement (caption, () => { LWGlobals.ReadConfigFile(this, selectedCourse); LWGlobals.strLevel = selectedLevel; LWGlobals.SelectedCourse = selectedCourse; LWGlobals.strLangFilename = LWGlobals.strLangFilename.Substring(0,LWGlobals.strLangFilename.Length-1) + LWGlobals.strLevel.Substring(LWGlobals.strLevel.Length-1); StartNew(typeof(Page1Activity)); }, 24);
 					section.Add(item1);
 				}
 				

@@ -58,7 +58,7 @@ namespace Peldeto
 
         /// <summary>
         /// Does nothing if no dialog activity has been created yet. The extra names "Data",
-        /// "TestType" and "aWordSpacing" must match the names the target activity reads.
+        /// "TestType" and "WordSpacing" must match the names the target activity reads.
         /// </summary>
         public static void StartNewActivity(Type aType, string aData, TestType aTestType, int aWordSpacing)
         {
@@ -67,7 +67,7 @@ namespace Peldeto
                 Intent lIntent = new Intent(self, aType);
                 lIntent.PutExtra("Data", aData);
                 lIntent.PutExtra("TestType", (int)aTestType);
-                lIntent.PutExtra("aWordSpacing", aWordSpacing);
+                lIntent.PutExtra("WordSpacing", aWordSpacing);
                 // The current screen is finished before the next one starts, so Back does not
                 // return to it.
                 self.Finish();

@@ -15,7 +15,7 @@ namespace Peldeto
     /// NoHistory drops the splash screen from the back stack, so Back from the menu does not show
     /// it again.
     /// </summary>
-    [Activity(Theme = "@style/Theme.Splash", NoHistory = true)]
+    [Activity(Theme = "@style/Theme.Splash", MainLauncher = true, NoHistory = true)]
     public class SplashActivity : Activity
     {
         public SplashActivity() : base()
