@@ -516,6 +516,7 @@ static class LWGlobals
             strLevel = XORText.ReadFileLine(ref twConfigFile);
 
             //co-authors are read here
+            strCoAuthor1 = strCoAuthor2 = null;
             strLine = XORText.ReadFileLine(ref twConfigFile);
             strLine = XORText.ReadFileLine(ref twConfigFile);
             if (strLine != "*")
@@ -532,6 +533,7 @@ static class LWGlobals
 
             strLine = XORText.ReadFileLine(ref twConfigFile);
             //language consultant is read in here
+            strLangCons1 = strLangCons2 = strLangCons3 = null;
             strLine = XORText.ReadFileLine(ref twConfigFile);
             if (strLine != "*")
             {

@@ -110,7 +110,7 @@ public class RuleTests
     }
 
     /// <summary>Course French: section 1 as .dat, section 3 as .txt, no section 2, no courses file.
-    /// Course Spanish, read after it, with other titles.</summary>
+    /// Course Spanish, read after it, with other titles and fewer co-authors and consultants.</summary>
     static string TwoCourses()
     {
         var assets = Phone.NewFolder();
@@ -118,10 +118,11 @@ public class RuleTests
         var french = Directory.CreateDirectory(Path.Combine(assets, "Course", "French", "Text")).FullName;
         var spanish = Directory.CreateDirectory(Path.Combine(assets, "Course", "Spanish", "Text")).FullName;
         var config = File.ReadAllText(Path.Combine(sample, "config.txt"));
-        File.WriteAllText(Path.Combine(french, "config.txt"), config);
+        File.WriteAllText(Path.Combine(french, "config.txt"), config.Replace("Sam Ortega\n", "Sam Ortega\nLena Roux\n").Replace("Marc Petit\n", "Marc Petit\nPaul Blanc\n"));
         File.Copy(Path.Combine(sample, "fre_l1_02.txt"), Path.Combine(french, "fre_l1_01.dat"));
         File.WriteAllText(Path.Combine(french, "fre_l1_03.txt"), Encode("i", "Only this.", "*", ""));
-        File.WriteAllText(Path.Combine(spanish, "config.txt"), config.Replace("French", "Spanish").Replace("FRE", "SPA"));
+        File.WriteAllText(Path.Combine(spanish, "config.txt"), config.Replace("French", "Spanish").Replace("FRE", "SPA")
+            .Replace("Sam Ortega", "Ana Ruiz").Replace("Claire Dubois\nMarc Petit\n", "Rosa Gil\n"));
         return assets;
     }
 
@@ -137,6 +138,11 @@ public class RuleTests
         Assert.Equal("== InfoActivity ==\n[1] Next >>\n", Phone.Screen);
         Phone.Tap("Next >>");
         Assert.True(Phone.Shows("CourseMenuActivity"));
+        Phone.Start(TwoCourses());
+        Phone.Tap("Spanish");
+        Assert.Contains("Alex R. Morgan\n    Ana Ruiz\n[", Phone.Screen);
+        Phone.Tap("Next >>");
+        Assert.Contains("Dr Alex Morgan\n    \n    Language Consultant: Rosa Gil\n[1]", Phone.Screen);
     }
 
     [Fact]
