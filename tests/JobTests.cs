@@ -96,6 +96,9 @@ public class JobTests
         Assert.Contains("What is the English for:\n    chat [sha]\n[2] \n", Phone.Screen);
         Phone.Answer("kat");
         Assert.Contains("\nkat\n[2] cat\n", Phone.Screen);
+        var played = Device.Played.Count;
+        Phone.Tap("What is the English for:");
+        Assert.Equal(new[] { "Course/French/Audio/cat.wav" }, Device.Played.Skip(played));
         Phone.Tap("Next >>");
         Phone.AnswerAll("house", "dog");
         var results = Phone.Screen;
@@ -175,11 +178,12 @@ public class JobTests
         Phone.Start(data: data);
         Phone.OpenSection(1);
         Phone.Tap("Next >>");
+        Phone.Tap("Next >>");
         Phone.Tap("audioon");
         Assert.Contains("[2] audiooff\n", Phone.Screen);
         Phone.Tap("Next >>");
         Phone.Tap("is ");
-        Assert.Equal(new[] { "Course/French/Audio/dog.wav" }, Device.Played);
+        Assert.Equal(new[] { "Course/French/Audio/dog.wav", "Course/French/Audio/house.wav" }, Device.Played);
 
         Phone.Start(data: data);
         Phone.OpenSection(1);

@@ -3,6 +3,7 @@ using System.Linq;
 using Android;
 using Android.App;
 using Android.Content.Res;
+using Peldeto;
 using Xunit;
 
 /// <summary>The rules that the jobs rest on.</summary>
@@ -107,6 +108,23 @@ public class RuleTests
         Assert.Equal(new[] { "l'", "l'", "les " }, new[] { LWGlobals.arrGenderPrefixes[2], LWGlobals.arrGenderPrefixes[5], LWGlobals.arrGenderPrefixes[8] });
         Assert.Equal(new[] { "Masculine", "Feminine", "Plural" }, new[] { LWGlobals.arrGenderSexes[2], LWGlobals.arrGenderSexes[5], LWGlobals.arrGenderSexes[8] });
         Assert.Equal(new[] { "Masc", "Fem", "Neut", "Plu", "" }, new[] { "Masculine", "Feminine", "Neuter", "Plural", "Other" }.Select(LWGlobals.ShortGender));
+    }
+
+    [Fact]
+    public void OneTapOfMenuOnAFullSecondGlossaryPageOpensOneCourseMenu()
+    {
+        var assets = Phone.NewFolder();
+        var text = Directory.CreateDirectory(Path.Combine(assets, "Course", "French", "Text")).FullName;
+        foreach (var file in Directory.GetFiles(Path.Combine(Phone.SampleAssets, "Course", "French", "Text")))
+            File.Copy(file, Path.Combine(text, Path.GetFileName(file)));
+        File.AppendAllText(Path.Combine(text, "fre_l1_gloss.txt"), string.Concat(Enumerable.Range(1, 20).Select(i => "word" + i + "\nmot" + i + "\n")));
+        Phone.Start(assets);
+        Phone.OpenCourseMenu();
+        Phone.Tap("Glossary");
+        Phone.Tap("Next >>");
+        Phone.Tap("Menu");
+        Device.Back();
+        Assert.True(Device.Closed);
     }
 
     /// <summary>Course French: section 1 as .dat, section 3 as .txt, no section 2, no courses file.

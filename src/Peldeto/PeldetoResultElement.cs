@@ -37,9 +37,8 @@ namespace Peldeto
                 tv2.Text = Value; // foreign text
                 if (!string.IsNullOrEmpty(PathToAudio))
                 {
-                    // A handler is added on every GetView call, so a recycled view can end up
-                    // playing the clip more than once per tap.
-                    tv2.Click += (e, s) => PlayAudio();
+                    // SetClick takes off the handler an earlier GetView gave a recycled view.
+                    tv2.SetClick((e, s) => PlayAudio());
                 }
                 // The glossary list has no learner answers, so the third column is hidden there.
                 if (PeldetoActivity is GlossaryActivity)

@@ -31,9 +31,12 @@ namespace Peldeto
 				if(FontSize != 0)
 					_caption.TextSize	= FontSize;
 
-				// Entries without a Tapped action get no click handler.
+				// Entries without a Tapped action get no click handler; a reused view loses the one
+				// it had.
 				if(Tapped != null)
-					v.Click+= delegate{ Tapped(); };
+					v.SetClick(delegate{ Tapped(); });
+				else
+					v.SetClick(null);
 			}
 			return v;
 		}
@@ -65,7 +68,9 @@ namespace Peldeto
 					_caption.TextSize	= FontSize;
 				
 				if(Tapped != null)
-					v.Click+= delegate{ Tapped(); };
+					v.SetClick(delegate{ Tapped(); });
+				else
+					v.SetClick(null);
 			}
 			return v;
 		}

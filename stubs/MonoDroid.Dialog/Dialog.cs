@@ -2,6 +2,7 @@
 // the app. A DialogActivity shows a RootElement's sections as rows of a ListView.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -153,29 +154,53 @@ namespace MonoDroid.Dialog
             SetContentView(ListView);
         }
 
-        /// <summary>Builds the list again: each section's header, then each element's row.</summary>
+        /// <summary>The list's own tap handler on each row, which runs the Tapped action of the element shown.</summary>
+        readonly Dictionary<View, EventHandler> itemClicks = new Dictionary<View, EventHandler>();
+
+        /// <summary>
+        /// Builds the list again: each section's header, then each element's row. Each element is
+        /// handed the row that stood at its place before, to fill again.
+        /// </summary>
         public void ReloadData()
         {
+            var old = new List<View>(ListView.Children);
             ListView.RemoveAllViews();
             foreach (var section in Root.Sections)
             {
-                ListView.AddView(section.GetView(this, null, ListView));
+                AddRow(section, old);
                 foreach (var element in section.Elements)
-                {
-                    var row = element.GetView(this, null, ListView);
-                    if (element.Tapped != null && !row.HasOnClickListeners())
-                        row.Click += (sender, e) => element.Tapped();
-                    ListView.AddView(row);
-                }
+                    AddRow(element, old);
             }
+        }
+
+        void AddRow(Element element, List<View> old)
+        {
+            var convertView = ListView.Children.Count < old.Count ? old[ListView.Children.Count] : null;
+            EventHandler itemClick;
+            if (convertView != null && itemClicks.Remove(convertView, out itemClick))
+                convertView.Click -= itemClick;
+            var row = element.GetView(this, convertView, ListView);
+            if (element.Tapped != null && !row.HasOnClickListeners())
+            {
+                itemClick = (sender, e) => element.Tapped();
+                row.Click += itemClick;
+                itemClicks[row] = itemClick;
+            }
+            ListView.AddView(row);
         }
     }
 
-    /// <summary>The rows' layouts, built in code: a new view on every call.</summary>
+    /// <summary>
+    /// The rows' layouts, built in code. A row handed back for reuse is filled again where it
+    /// holds the same kinds of view; else a new row is built.
+    /// </summary>
     public static class DroidResources
     {
-        static ViewGroup Row(Context context, params View[] views)
+        static ViewGroup Row(Context context, View convertView, params View[] views)
         {
+            var old = convertView as ViewGroup;
+            if (old != null && old.GetType() == typeof(ViewGroup) && old.Children.Select(v => v.GetType()).SequenceEqual(views.Select(v => v.GetType())))
+                return old;
             var row = new ViewGroup(context);
             foreach (var view in views)
                 row.AddView(view);
@@ -184,34 +209,48 @@ namespace MonoDroid.Dialog
 
         public static View LoadPeldetoStringElementLayout(Context context, View convertView, ViewGroup parent, int layoutId, out TextView caption)
         {
-            caption = new TextView(context);
+            caption = convertView != null && convertView.GetType() == typeof(TextView) ? (TextView)convertView : new TextView(context);
             return caption;
         }
 
         public static View LoadLabelButtonLayout(Context context, View convertView, ViewGroup parent, int layoutId, out TextView caption, out Button button)
         {
-            return Row(context, caption = new TextView(context), button = new Button(context));
+            var row = Row(context, convertView, new TextView(context), new Button(context));
+            caption = (TextView)row.Children[0];
+            button = (Button)row.Children[1];
+            return row;
         }
 
         public static View LoadNavigationLayout(Context context, View convertView, ViewGroup parent, int layoutId, out ImageView audio, out Button next, out Button exit)
         {
-            return Row(context, audio = new ImageView(context), next = new Button(context), exit = new Button(context));
+            var row = Row(context, convertView, new ImageView(context), new Button(context), new Button(context));
+            audio = (ImageView)row.Children[0];
+            next = (Button)row.Children[1];
+            exit = (Button)row.Children[2];
+            return row;
         }
 
         public static View LoadGlossaryNavigationLayout(Context context, View convertView, ViewGroup parent, int layoutId, out Button next, out Button exit, out Button previous)
         {
-            previous = new Button(context) { Text = "<< Previous" };
-            return Row(context, previous, next = new Button(context), exit = new Button(context));
+            var row = Row(context, convertView, new Button(context) { Text = "<< Previous" }, new Button(context), new Button(context));
+            previous = (Button)row.Children[0];
+            next = (Button)row.Children[1];
+            exit = (Button)row.Children[2];
+            return row;
         }
 
         public static View LoadResultLayout(Context context, View convertView, ViewGroup parent, int layoutId, out TextView tv1, out TextView tv2, out TextView tv3)
         {
-            return Row(context, tv1 = new TextView(context), tv2 = new TextView(context), tv3 = new TextView(context));
+            var row = Row(context, convertView, new TextView(context), new TextView(context), new TextView(context));
+            tv1 = (TextView)row.Children[0];
+            tv2 = (TextView)row.Children[1];
+            tv3 = (TextView)row.Children[2];
+            return row;
         }
 
         public static View LoadPeldetoEntryElementLayout(Context context, View convertView, ViewGroup parent, int layoutId, out EditText entry)
         {
-            entry = new EditText(context);
+            entry = convertView as EditText ?? new EditText(context);
             return entry;
         }
     }

@@ -6,6 +6,7 @@ using Android.Widget;
 using Android.App;
 using Android.Graphics;
 using MonoDroid.Dialog;
+using Peldeto;
 
 namespace MonoDroid.Dialog
 {
@@ -39,13 +40,13 @@ namespace MonoDroid.Dialog
             if (view != null) {
                 _nextButton.Text = Caption;
                 _exitButton.Text = Value;
-                _previousButton.Click += (sender, e) => { _previousTapped (); };
+                _previousButton.SetClick ((sender, e) => { _previousTapped (); });
                 // Hidden buttons use Invisible rather than Gone, so the other buttons keep their
                 // place.
                 _previousButton.Visibility = _previousVisible ? ViewStates.Visible : ViewStates.Invisible;
-                _nextButton.Click += (sender, e) => { _nextTapped (); };
+                _nextButton.SetClick ((sender, e) => { _nextTapped (); });
                 _nextButton.Visibility = _nextVisible ? ViewStates.Visible : ViewStates.Invisible;
-                _exitButton.Click += (sender, e) => { _exitTapped (); };
+                _exitButton.SetClick ((sender, e) => { _exitTapped (); });
             }
             
             return view;

@@ -6,6 +6,7 @@ using Android.Widget;
 using Android.App;
 using Android.Graphics;
 using MonoDroid.Dialog;
+using Peldeto;
 
 namespace MonoDroid.Dialog
 {
@@ -31,9 +32,8 @@ namespace MonoDroid.Dialog
                     _caption.TextSize = FontSize;
 
                 _button.Text = Value;
-                // A new handler is added each time GetView runs; reusing the same button view adds
-                // another call to _tapped.
-                _button.Click += (sender, e) => { _tapped (); };
+                // SetClick takes off the handler an earlier GetView gave a reused button view.
+                _button.SetClick ((sender, e) => { _tapped (); });
             }
             
             return view;

@@ -8,6 +8,7 @@ using Android.Widget;
 using MonoDroid.Dialog;
 using Android.Graphics;
 using Android.Media;
+using Peldeto;
 
 namespace MonoDroid.Dialog
 {
@@ -69,9 +70,9 @@ namespace MonoDroid.Dialog
 				_exitButton.Text = Value;
 				if (_audioTapped != null)
 				{
-					// Click handlers are added on every GetView. If convertView is reused, one
-					// click may toggle the setting more than once.
-					_audioButton.Click += delegate
+					// A reused convertView may come from a row whose speaker was hidden.
+					_audioButton.Visibility = ViewStates.Visible;
+					_audioButton.SetClick(delegate
 					{
 						// The audio toggle is saved at once, so it survives a restart even without
 						// a pause.
@@ -79,7 +80,7 @@ namespace MonoDroid.Dialog
 						Peldeto.UserSettings.Write();
 						SetAudioImage();
 						_audioTapped();
-					};
+					});
 					SetAudioImage();
 				}
 				else
@@ -88,13 +89,13 @@ namespace MonoDroid.Dialog
 					_audioButton.Visibility = ViewStates.Invisible;
 				}
 				
-				_nextButton.Click += delegate {
+				_nextButton.SetClick(delegate {
 					_nextTapped();
-				};
+				});
 				
-				_exitButton.Click += delegate {
+				_exitButton.SetClick(delegate {
 					_exitTapped();
-				};
+				});
 			}
 			
 			return mainView;
