@@ -111,6 +111,18 @@ public class RuleTests
     }
 
     [Fact]
+    public void AnAudioElementLoadsItsClipAgainAfterAnotherElementPlayed()
+    {
+        Phone.Start();
+        var dog = new PeldetoAudioElement("", "Course/French/Audio/dog", Device.Top);
+        var cat = new PeldetoAudioElement("", "Course/French/Audio/cat", Device.Top);
+        dog.Play();
+        cat.Play();
+        dog.Play();
+        Assert.Equal(new[] { "Course/French/Audio/dog.wav", "Course/French/Audio/cat.wav", "Course/French/Audio/dog.wav" }, Device.Played);
+    }
+
+    [Fact]
     public void OneTapOfMenuOnAFullSecondGlossaryPageOpensOneCourseMenu()
     {
         var assets = Phone.NewFolder();

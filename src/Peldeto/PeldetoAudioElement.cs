@@ -15,7 +15,10 @@ namespace Peldeto
 {
 	public class PeldetoAudioElement : StringElement
 	{
-		bool	_audioPrepared = false;
+		// The shared player is loaded by every element in turn, so each load is numbered; an
+		// element that has not loaded it yet holds -1.
+		static int _playerLoads = 0;
+		int _audioLoad = -1;
 
 		public PeldetoAudioElement(string aCaption, string aPathToAudio, Activity aActivity) : base(aCaption, 21)
 		{
@@ -36,16 +39,16 @@ namespace Peldeto
 			{
 				try
 				{
-					// Preparing happens once per element, so later taps replay without reloading.
-					// If another element resets the shared player, this one still believes it is
-					// prepared.
-					if (!_audioPrepared)
+					// Preparing happens again only when another element has loaded the shared
+					// player since, so later taps replay without reloading.
+					if (_audioLoad != _playerLoads)
 					{
 					 	AssetFileDescriptor afd = PeldetoActivity.Assets.OpenFd(PathToAudio);
 						if (afd != null)
 						{
 							LWGlobals.PeldetoMediaPlayer.Reset();
 							LWGlobals.PeldetoMediaPlayer.SetDataSource(afd.FileDescriptor, afd.StartOffset, afd.Length);
+							afd.Close();
 							LWGlobals.PeldetoMediaPlayer.Prepare();
 							// These handlers are added on every prepare, so they pile up on the
 							// shared player.
@@ -53,10 +56,10 @@ namespace Peldeto
 							LWGlobals.PeldetoMediaPlayer.Prepared += delegate {;return;};
 							LWGlobals.PeldetoMediaPlayer.Completion += delegate {;return;};
 							LWGlobals.PeldetoMediaPlayer.Looping = false;
-							_audioPrepared = true;
+							_audioLoad = ++_playerLoads;
 						}
 					}
-					if (_audioPrepared)
+					if (_audioLoad == _playerLoads)
 					{
 						LWGlobals.PeldetoMediaPlayer.Start();
 					}

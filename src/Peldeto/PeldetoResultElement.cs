@@ -67,6 +67,7 @@ namespace Peldeto
 						// The shared player must be Reset before a new data source can be set.
 						LWGlobals.PeldetoMediaPlayer.Reset ();
 						LWGlobals.PeldetoMediaPlayer.SetDataSource (afd.FileDescriptor, afd.StartOffset, afd.Length);
+						afd.Close ();
 						LWGlobals.PeldetoMediaPlayer.Prepare ();
 						LWGlobals.PeldetoMediaPlayer.Looping = false;
 						LWGlobals.PeldetoMediaPlayer.Start ();

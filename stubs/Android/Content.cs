@@ -158,6 +158,11 @@ namespace Android.Content.Res
         public Java.IO.FileDescriptor FileDescriptor { get; internal set; }
         public long StartOffset { get; internal set; }
         public long Length { get; internal set; }
+
+        /// <summary>Nothing is held open: the descriptor only names its asset.</summary>
+        public void Close()
+        {
+        }
     }
 }
 
