@@ -64,6 +64,7 @@ namespace Peldeto
                 string foreignWord = InputFile.ReadLine();
                 GlossaryList.Add (new WordPair{Native=nativeWord, Foreign=foreignWord});
             }
+            InputFile.Close();
             
             UpdateGlossaryPage();
         }

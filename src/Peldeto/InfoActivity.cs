@@ -70,6 +70,7 @@ namespace Peldeto
 						if (_courseFileList.Any(s => s == introFile))
 						{
 							LWGlobals.blnEncryptedFiles = false;
+							LWGlobals.twInstructFile.Close();
 							LWGlobals.twInstructFile = new StreamReader(Assets.Open(_strPathName + Path.DirectorySeparatorChar + introFile), System.Text.Encoding.UTF8);
 							var introFileString = LWGlobals.twInstructFile.ReadToEnd();
 							introSectionSplit = introFileString.Split('#');

@@ -6,7 +6,7 @@ using MonoDroid.Dialog;
 
 namespace Peldeto
 {
-    [Activity(WindowSoftInputMode = SoftInput.AdjustPan, ConfigurationChanges=ConfigChanges.KeyboardHidden | ConfigChanges.Orientation, LaunchMode=LaunchMode.SingleTop)]
+    [Activity(WindowSoftInputMode = SoftInput.AdjustPan, ConfigurationChanges=ConfigChanges.KeyboardHidden | ConfigChanges.Orientation | ConfigChanges.ScreenSize, LaunchMode=LaunchMode.SingleTop)]
 	public class ShowInstructionsActivity : PeldetoDialogActivity
     {
 		public ShowInstructionsActivity()

@@ -13,10 +13,11 @@ using Android.Content.PM;
 namespace Peldeto
 {
     /// <summary>
-    /// Orientation and keyboard changes are declared here, so the activity is not recreated on
-    /// rotation and OnConfigurationChanged runs instead.
+    /// Orientation, screen size and keyboard changes are declared here (a rotation changes the
+    /// screen size too), so the activity is not recreated on rotation and OnConfigurationChanged
+    /// runs instead.
     /// </summary>
-    [Activity (WindowSoftInputMode=Android.Views.SoftInput.AdjustPan, ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden, LaunchMode = global::Android.Content.PM.LaunchMode.SingleTop)] 
+    [Activity (WindowSoftInputMode=Android.Views.SoftInput.AdjustPan, ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize, LaunchMode = global::Android.Content.PM.LaunchMode.SingleTop)] 
     public class ShowWordsActivity : PeldetoDialogActivity
     {
         bool _firstPage = true;

@@ -102,7 +102,8 @@ namespace Android.Content.PM
     public enum ConfigChanges
     {
         KeyboardHidden = 0x20,
-        Orientation = 0x80
+        Orientation = 0x80,
+        ScreenSize = 0x400
     }
 
     public enum LaunchMode
