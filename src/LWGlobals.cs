@@ -101,7 +101,7 @@ static class LWGlobals
     public static string strLblSoftConsURL2;
     public static string strLblRgts;
     public static string strLblSoftwareBy;
-    public static string strLblInCollarborationWith;
+    public static string strLblInCollaborationWith;
     public static string strLblCnds;
     public static string strLblMenuHead;
     public static string strLblSctn;
@@ -202,20 +202,20 @@ static class LWGlobals
             arrGenderPrefixes[implicitGender] = prefix;
             switch (implicitGender)
             {
-                case 1:
-                case 2:
-                case 3:
+                case gdMale:
+                case gdMaleContracted:
+                case gdMalePlural:
                     arrGenderSexes[implicitGender] = "Masculine"; //this is just to make reporting easier
                     break;
-                case 4:
-                case 5:
-                case 6:
+                case gdFemale:
+                case gdFemaleContracted:
+                case gdFemalePlural:
                     arrGenderSexes[implicitGender] = "Feminine";
                     break;
-                case 7:
+                case gdNeuter:
                     arrGenderSexes[implicitGender] = "Neuter";
                     break;
-                case 8:
+                case gdPlural:
                     arrGenderSexes[implicitGender] = "Plural";
                     break;
             }
@@ -286,7 +286,7 @@ static class LWGlobals
         strLblSoftCons1 = "Brightfield Studio";
         strLblSoftConsURL1 = "http://www.brightfield.example";
         strLblSoftwareBy = " Software by ";
-        strLblInCollarborationWith = " in collaboration with ";
+        strLblInCollaborationWith = " in collaboration with ";
         strLblSoftCons2 = "Harbour Code Works";
         strLblSoftConsURL2 = "http://www.harbourcodeworks.example";
         strLblNext = "Next >>";
@@ -623,7 +623,7 @@ static class LWGlobals
     /// </summary>
     public static MediaPlayer PeldetoMediaPlayer = new MediaPlayer();
 
-    public static float intFontSize = 0.0f;
+    public static float sngFontSize = 0.0f;
 
     /* gender level constants */
     const int gdMale = 1;

@@ -101,7 +101,7 @@ namespace Peldeto
 
 			courseList.Clear();
 			var numLevels = 0;
-			// !!!! Only look for the first five courses
+			// Only look for the first MAX_COURSES courses
 			foreach (var course in files)
 			{
 				string path = "Course" + Path.DirectorySeparatorChar + course;
@@ -121,8 +121,8 @@ namespace Peldeto
 				// Found the course files
 				courseList.Add(new Course { Path = path, Name = course, Level = numLevels } );
 				
-				// The level is the position among valid courses, and at most five are kept.
-				if (numLevels == 5)
+				// The level is the position among valid courses, and at most MAX_COURSES are kept.
+				if (numLevels == LWGlobals.MAX_COURSES)
 				{
 					break;
 				}
