@@ -63,7 +63,7 @@ namespace Peldeto
 					LWGlobals.strDataFilename = strFilename;
 					string strFullPathname = LWGlobals.SelectedCourse + Path.DirectorySeparatorChar + "Text";
 					string strFullAudioPathname = LWGlobals.SelectedCourse + Path.DirectorySeparatorChar + "Audio";
-					var sect = new PeldetoLabelButtonElement(string.Format("{0}) {1}", i, LWGlobals.strSectionTitles[i]), string.Format("Section {0}", i),
+					var sectionButton = new PeldetoLabelButtonElement(string.Format("{0}) {1}", i, LWGlobals.strSectionTitles[i]), string.Format("Section {0}", i),
 						delegate { 
 							LWGlobals.LessonList.Clear();
 							// Every line is decoded before it is kept, whichever flag was set
@@ -74,9 +74,7 @@ namespace Peldeto
 							
 							while(strInstruct != null)
 							{
-								String modded = XORText.ConvNums2Chars(ref strInstruct);
-								String final = XORText.XORString (LWGlobals.XOR_KEYWORD, modded);
-								LWGlobals.LessonList.Add(final);
+								LWGlobals.LessonList.Add(XORText.XORString (LWGlobals.XOR_KEYWORD, XORText.ConvNums2Chars(ref strInstruct)));
 								strInstruct = LWGlobals.twInstructFile.ReadLine();
 							}
 							
@@ -88,7 +86,7 @@ namespace Peldeto
 							LWGlobals.CheckNextStage();
 						}
 					);
-					section.Add(sect);
+					section.Add(sectionButton);
 				}
 			}
 			
@@ -96,7 +94,7 @@ namespace Peldeto
 			if (courseFiles.Any(s => s == strGlossaryFilename.ToLower()))
 			{
 				// The lower-case name is passed on, since asset names are matched in lower case.
-				section.Add(new PeldetoLabelButtonElement(LWGlobals.strLblGloss, LWGlobals.strLblGloss, () => { string strTmpVar = strGlossaryFilename.ToLower(); PeldetoDialogActivity.StartNewActivity(typeof(GlossaryActivity), strTmpVar, TestType.None, 0); } ));
+				section.Add(new PeldetoLabelButtonElement(LWGlobals.strLblGloss, LWGlobals.strLblGloss, () => { PeldetoDialogActivity.StartNewActivity(typeof(GlossaryActivity), strGlossaryFilename.ToLower(), TestType.None, 0); } ));
 			}			
 				
 			section.Add(new PeldetoLabelButtonElement("", LWGlobals.strLblExit, () => { StartNew(typeof(MainMenuActivity)); }));

@@ -15,7 +15,7 @@ namespace Peldeto
 
         protected override void OnCreate(Bundle bundle)
         {
-            // Root must be built before base.OnCreate, which presumably renders it.
+            // Root must be built before base.OnCreate, which builds the list from it.
             InitializeRoot();
             base.OnCreate(bundle);
         }
@@ -27,14 +27,14 @@ namespace Peldeto
             var section = new PeldetoSection(@"END");
             section.Add(new PeldetoStringElement(LWGlobals.strLblSctnEnd));
             section.Add(new PeldetoStringElement(LWGlobals.strLblClckNext));
-            section.Add(new PeldetoLabelButtonElement("", LWGlobals.strLblBack2Menu, PeldetoMenu1_Click));
+            section.Add(new PeldetoLabelButtonElement("", LWGlobals.strLblBack2Menu, MenuButton_Click));
 
             root.Add(section);
 
             Root = root;
         }
 
-        void PeldetoMenu1_Click ()
+        void MenuButton_Click ()
         {
             // This screen is closed before the menu opens so Back does not return to the
             // end-of-section message.

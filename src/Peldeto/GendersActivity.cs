@@ -53,29 +53,27 @@ namespace Peldeto
                 {
                     theGender = LWGlobals.LessonList[LWGlobals.CurrentGenderPosition];
                 }
-                string que = LWGlobals.LessonList[LWGlobals.CurrentGenderPosition];
+                string foreignWord = LWGlobals.LessonList[LWGlobals.CurrentGenderPosition];
                 section.Add(new PeldetoStringElement(LWGlobals.strLblTheGend + System.Environment.NewLine + theGender));
-                string str2 = LWGlobals.LessonList[LWGlobals.CurrentLessonLinePosition];
+                string genderLine = LWGlobals.LessonList[LWGlobals.CurrentLessonLinePosition];
 				LWGlobals.CurrentLessonLinePosition++;
-				string str3 = LWGlobals.LessonList[LWGlobals.CurrentLessonLinePosition];
+				string note = LWGlobals.LessonList[LWGlobals.CurrentLessonLinePosition];
 				LWGlobals.CurrentLessonLinePosition++;
-				string text = LWGlobals.LessonList[LWGlobals.CurrentLessonLinePosition];
-				string str5 = str2.Substring(1);
+				string image = genderLine.Substring(1);
 				// The first character is a single digit indexing arrGenderSexes and
 				// arrGenderPrefixes; anything else throws on int.Parse.
-				string index = str2.Substring(0, 1);
+				string genderDigit = genderLine.Substring(0, 1);
 				// The noun shown with its prefix is read from the line after the gender position,
 				// hence the increment before building the element.
 				LWGlobals.CurrentGenderPosition++;
-				PeldetoAudioElement element = new PeldetoAudioElement(LWGlobals.strLblIs + LWGlobals.arrGenderSexes[int.Parse(index)] 
-                    + System.Environment.NewLine + LWGlobals.arrGenderPrefixes[int.Parse(index)] 
-                    + LWGlobals.LessonList[LWGlobals.CurrentGenderPosition], LWGlobals.strAudioPath + Path.DirectorySeparatorChar + que.ToLower(), this);
-                section.Add(element);
-                element.Play ();
-                section.Add(new PeldetoStringElement(LWGlobals.strLblImage + " " + str5));
-				if (!string.IsNullOrEmpty(str3)) {
-                    PeldetoStringElement element2 = new PeldetoStringElement(str3);
-                    section.Add(element2);
+				PeldetoAudioElement audioElement = new PeldetoAudioElement(LWGlobals.strLblIs + LWGlobals.arrGenderSexes[int.Parse(genderDigit)] 
+                    + System.Environment.NewLine + LWGlobals.arrGenderPrefixes[int.Parse(genderDigit)] 
+                    + LWGlobals.LessonList[LWGlobals.CurrentGenderPosition], LWGlobals.strAudioPath + Path.DirectorySeparatorChar + foreignWord.ToLower(), this);
+                section.Add(audioElement);
+                audioElement.Play ();
+                section.Add(new PeldetoStringElement(LWGlobals.strLblImage + " " + image));
+				if (!string.IsNullOrEmpty(note)) {
+                    section.Add(new PeldetoStringElement(note));
                 }
                 section.Add(new PeldetoNavigationElement(LWGlobals.strLblNext, LWGlobals.strLblBack2Menu, delegate {
 				}, delegate {
@@ -109,7 +107,7 @@ namespace Peldeto
                 // by that amount before showing each word.
                 LWGlobals.CurrentLessonLinePosition -= 3;
                 LWGlobals.CurrentGenderPosition -= 6;
-                Intent intent = new Intent(this, (typeof(ShowTestsActivity)));
+                Intent intent = new Intent(this, typeof(ShowTestsActivity));
                 intent.PutExtra("TestType", (int)TestType.Gender); 
                 // Spacing 3 matches the three lesson lines each gender word takes.
                 intent.PutExtra("WordSpacing", 3); 

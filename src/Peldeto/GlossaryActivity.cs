@@ -57,14 +57,14 @@ namespace Peldeto
             
             // The glossary file is read from the course's Text asset folder and named by the
             // "Data" extra.
-            StreamReader InputFile = new StreamReader (Assets.Open (LWGlobals.SelectedCourse + Path.DirectorySeparatorChar + "Text" + Path.DirectorySeparatorChar + data));
+            StreamReader inputFile = new StreamReader (Assets.Open (LWGlobals.SelectedCourse + Path.DirectorySeparatorChar + "Text" + Path.DirectorySeparatorChar + data));
             
-            while (InputFile.Peek() > -1){
-                string nativeWord = InputFile.ReadLine();
-                string foreignWord = InputFile.ReadLine();
+            while (inputFile.Peek() > -1){
+                string nativeWord = inputFile.ReadLine();
+                string foreignWord = inputFile.ReadLine();
                 GlossaryList.Add (new WordPair{Native=nativeWord, Foreign=foreignWord});
             }
-            InputFile.Close();
+            inputFile.Close();
             
             UpdateGlossaryPage();
         }

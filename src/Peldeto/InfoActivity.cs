@@ -21,8 +21,8 @@ namespace Peldeto
 	{
 		protected override void OnCreate(Bundle bundle)
 		{
-			// Root has to be built before base.OnCreate, which presumably shows it; swapping the
-			// two calls would leave the base with no root.
+			// Root has to be built before base.OnCreate, which builds the list from it; swapping
+			// the two calls would leave the base with no root.
 			InitializeRoot();
 			base.OnCreate(bundle);
 		}
@@ -34,7 +34,7 @@ namespace Peldeto
 		string[] introSectionSplit;
 		
 		String _strPathName;
-		Boolean _haveConfig = false;
+		Boolean _haveCoursesFile = false;
 		string[] _courseFileList;
 		
 		/// <summary>
@@ -58,7 +58,7 @@ namespace Peldeto
 					break;
 				case 4:
 					section = new PeldetoSection("");
-					if (_haveConfig)
+					if (_haveCoursesFile)
 					{
 						// Config and intro files are plain UTF-8 text, so the shared encrypted
 						// flag is cleared before reading them.
@@ -111,12 +111,12 @@ namespace Peldeto
 		
 		private void InitializeRoot()
 		{
-			// Check if we have a "config" file
+			// Check if we have the courses file
 			_strPathName = LWGlobals.SelectedCourse + Path.DirectorySeparatorChar + "Text";
 			// The file names compared here are all lower case, so every name searched for is
 			// lower-cased too.
 			_courseFileList = Assets.List(_strPathName);
-			_haveConfig = _courseFileList.Any (s => s == LWGlobals.strCoursesFilename.ToLower());
+			_haveCoursesFile = _courseFileList.Any (s => s == LWGlobals.strCoursesFilename.ToLower());
 			
 			// Compose the info root
 			Root = new RootElement ("Peldeto Languages");
@@ -131,12 +131,12 @@ namespace Peldeto
 			section.Add(new PeldetoStringElement(LWGlobals.strProgramTitle));
 			section.Add(new PeldetoStringElement(LWGlobals.strCourseTitle));
 			section.Add(new PeldetoStringElement(LWGlobals.strLevel));
-			string cpyrtHolder = "Alex T. Example";
+			string authors = "Alex T. Example";
 			if (!string.IsNullOrEmpty(LWGlobals.strCoAuthor1))
-				cpyrtHolder = cpyrtHolder + Environment.NewLine + LWGlobals.strCoAuthor1;
+				authors = authors + Environment.NewLine + LWGlobals.strCoAuthor1;
 			if (!string.IsNullOrEmpty(LWGlobals.strCoAuthor2))
-				cpyrtHolder = cpyrtHolder + Environment.NewLine + LWGlobals.strCoAuthor2;
-			section.Add(new PeldetoStringElement(cpyrtHolder));
+				authors = authors + Environment.NewLine + LWGlobals.strCoAuthor2;
+			section.Add(new PeldetoStringElement(authors));
 			return section;
 		}
 		

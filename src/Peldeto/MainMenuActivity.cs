@@ -77,8 +77,8 @@ namespace Peldeto
 					// Swaps the last character of the language filename for the level digit, so
 					// "ABC1" with "Level 3" becomes "ABC3". Only single-digit levels work this
 					// way.
-					var item1 = new ButtonElement (caption, () => { LWGlobals.ReadConfigFile(this, selectedCourse); LWGlobals.strLevel = selectedLevel; LWGlobals.SelectedCourse = selectedCourse; LWGlobals.strLangFilename = LWGlobals.strLangFilename.Substring(0,LWGlobals.strLangFilename.Length-1) + LWGlobals.strLevel.Substring(LWGlobals.strLevel.Length-1); StartNew(typeof(Page1Activity)); }, 24);
-					section.Add(item1);
+					var courseButton = new ButtonElement (caption, () => { LWGlobals.ReadConfigFile(this, selectedCourse); LWGlobals.strLevel = selectedLevel; LWGlobals.SelectedCourse = selectedCourse; LWGlobals.strLangFilename = LWGlobals.strLangFilename.Substring(0,LWGlobals.strLangFilename.Length-1) + LWGlobals.strLevel.Substring(LWGlobals.strLevel.Length-1); StartNew(typeof(Page1Activity)); }, 24);
+					section.Add(courseButton);
 				}
 				
 				section.Add(new PeldetoLabelButtonElement("", LWGlobals.strLblExit, () => { System.Environment.Exit(0); }));

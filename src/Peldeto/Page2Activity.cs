@@ -28,21 +28,20 @@ namespace Peldeto
          	Root = new RootElement("Peldeto Languages");
             PeldetoSection copyrightSection = new PeldetoSection(LWGlobals.strLblCpyrt + " ©");
             // The trailing newline leaves a blank line before the first consultant.
-            string copyrightSectionString1 = "Dr Alex Morgan" + System.Environment.NewLine;
+            string copyrightText = "Dr Alex Morgan" + System.Environment.NewLine;
             // Each consultant is appended only when set, so a consultant that is not set adds no
             // empty label.
-            string copyrightSectionString2 = copyrightSectionString1;
             if (!String.IsNullOrEmpty(LWGlobals.strLangCons1))
-                copyrightSectionString2 = copyrightSectionString2 + System.Environment.NewLine + LWGlobals.strLblLangCons + " " + LWGlobals.strLangCons1;
+                copyrightText = copyrightText + System.Environment.NewLine + LWGlobals.strLblLangCons + " " + LWGlobals.strLangCons1;
             if (!String.IsNullOrEmpty(LWGlobals.strLangCons2))
-                copyrightSectionString2 = copyrightSectionString2 + System.Environment.NewLine + LWGlobals.strLblLangCons + " " + LWGlobals.strLangCons2;
+                copyrightText = copyrightText + System.Environment.NewLine + LWGlobals.strLblLangCons + " " + LWGlobals.strLangCons2;
             if (!String.IsNullOrEmpty(LWGlobals.strLangCons3))
-                copyrightSectionString2 = copyrightSectionString2 + System.Environment.NewLine + LWGlobals.strLblLangCons + " " + LWGlobals.strLangCons3;
-            copyrightSection.Add (new PeldetoStringElement (copyrightSectionString2));
-            copyrightSectionString1 = LWGlobals.strLblSoftCons2 + System.Environment.NewLine + "in collaboration with" + System.Environment.NewLine
+                copyrightText = copyrightText + System.Environment.NewLine + LWGlobals.strLblLangCons + " " + LWGlobals.strLangCons3;
+            copyrightSection.Add (new PeldetoStringElement (copyrightText));
+            string softwareCredit = LWGlobals.strLblSoftCons2 + System.Environment.NewLine + "in collaboration with" + System.Environment.NewLine
                 + LWGlobals.strLblSoftCons1;
             // The HTML element carries the software credit text together with its link string.
-            copyrightSection.Add (new PeldetoHtmlElement (copyrightSectionString1, LWGlobals.strLblSoftConsURL2 + System.Environment.NewLine + System.Environment.NewLine));
+            copyrightSection.Add (new PeldetoHtmlElement (softwareCredit, LWGlobals.strLblSoftConsURL2 + System.Environment.NewLine + System.Environment.NewLine));
             // An empty row adds space above the Next button.
             copyrightSection.Add (new PeldetoStringElement (""));
             

@@ -27,27 +27,27 @@ namespace Peldeto
 
         public override View GetView(Android.Content.Context context, View convertView, ViewGroup parent)
         {
-            TextView tv1;
-            TextView tv2;
-            TextView tv3;
-            View view = DroidResources.LoadResultLayout(context, convertView, parent, LayoutId, out tv1, out tv2, out tv3);
+            TextView nativeText;
+            TextView foreignText;
+            TextView answerText;
+            View view = DroidResources.LoadResultLayout(context, convertView, parent, LayoutId, out nativeText, out foreignText, out answerText);
             if (view != null)
             {
-                tv1.Text = Caption; // native text
-                tv2.Text = Value; // foreign text
+                nativeText.Text = Caption;
+                foreignText.Text = Value;
                 if (!string.IsNullOrEmpty(PathToAudio))
                 {
                     // SetClick takes off the handler an earlier GetView gave a recycled view.
-                    tv2.SetClick((e, s) => PlayAudio());
+                    foreignText.SetClick((sender, e) => PlayAudio());
                 }
                 // The glossary list has no learner answers, so the third column is hidden there.
                 if (PeldetoActivity is GlossaryActivity)
                 {
-                    tv3.Visibility = ViewStates.Gone;
+                    answerText.Visibility = ViewStates.Gone;
                 }
                 else
                 {
-                    tv3.Text = _answer;
+                    answerText.Text = _answer;
                 }
             }
             return view;

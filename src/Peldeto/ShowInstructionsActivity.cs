@@ -30,28 +30,25 @@ namespace Peldeto
 		private void ShowInstructions()
 		{
 			Root.Clear();
-			PeldetoSection section11 = new PeldetoSection(
-				
-				"");
+			PeldetoSection section = new PeldetoSection("");
             // Skips the marker line that started this stage.
             LWGlobals.CurrentLessonLinePosition++;
-            string strTempText = string.Empty;
+            string instructions = string.Empty;
 			// Instruction lines are joined until a "*" line; a missing "*" runs past the end of
 			// LessonList.
-			while ((!(LWGlobals.LessonList[LWGlobals.CurrentLessonLinePosition] == "*")))
+			while (LWGlobals.LessonList[LWGlobals.CurrentLessonLinePosition] != "*")
             {
                 // A "#" line is dropped and the line after it is used instead.
                 if (LWGlobals.LessonList[LWGlobals.CurrentLessonLinePosition] == "#")
                 {
                     LWGlobals.CurrentLessonLinePosition++;
                 }
-                strTempText = strTempText + LWGlobals.LessonList[LWGlobals.CurrentLessonLinePosition] 
+                instructions = instructions + LWGlobals.LessonList[LWGlobals.CurrentLessonLinePosition] 
 					+ System.Environment.NewLine;
 				LWGlobals.CurrentLessonLinePosition++;
 			}
-			PeldetoIntroStringElement element20 = new PeldetoIntroStringElement(strTempText);
-			section11.Add(element20);
-			section11.Add(new PeldetoNavigationElement(LWGlobals.strLblNext, LWGlobals.strLblBack2Menu,
+			section.Add(new PeldetoIntroStringElement(instructions));
+			section.Add(new PeldetoNavigationElement(LWGlobals.strLblNext, LWGlobals.strLblBack2Menu,
 				null, delegate
 				{
                     // Steps past the closing "*" so CheckNextStage reads the next stage marker.
@@ -61,7 +58,7 @@ namespace Peldeto
 					Finish();
 					StartActivity(typeof(CourseMenuActivity));
 				}));
-			Root.Add(section11);
+			Root.Add(section);
 			if (_firstPage)
 			{
 				_firstPage = false;

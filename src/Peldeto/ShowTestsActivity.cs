@@ -38,13 +38,13 @@ namespace Peldeto
             string dataType = Intent.GetStringExtra("Data");
             if (dataType != null)
             {
-                // Sentence tests get no left navigation action.
+                // Sentence tests get no speaker button.
                 _isSentence = dataType.Contains("Sentence");
             }
-            ShowEngToForTestWord(strHeading);
+            ShowTestWord(strHeading);
 		}
 
-		private void ShowEngToForTestWord(string wordHeading)
+		private void ShowTestWord(string wordHeading)
 		{
 			// Words are visited from the end of the block backwards; the test ends when the
 			// position drops below its start or hits a "*" line.
@@ -77,8 +77,8 @@ namespace Peldeto
                         }
                         else
                         {
-                            audioElement = new PeldetoAudioElement(string.Format("{0}", whatForeign), LWGlobals.strAudioPath + Path.DirectorySeparatorChar + whatNative.ToLower(), this);
-                            answerText = string.Format("{0}", whatForeign);
+                            audioElement = new PeldetoAudioElement(whatForeign, LWGlobals.strAudioPath + Path.DirectorySeparatorChar + whatNative.ToLower(), this);
+                            answerText = whatForeign;
                         }
                         width = PeldetoExtensions.ElementWidth(whatForeign);
 
@@ -104,7 +104,7 @@ namespace Peldeto
                         // Foreign-to-English plays the foreign word when the question appears;
                         // tapping the prompt replays it.
                         audioElement.Play();
-                        answerText = string.Format("{0}", whatNative);
+                        answerText = whatNative;
                         width = PeldetoExtensions.ElementWidth(whatNative);
                         break;
                     case TestType.Gender:
@@ -117,18 +117,18 @@ namespace Peldeto
                         {
                             theGender = LWGlobals.LessonList[LWGlobals.CurrentGenderPosition];
                         }
-                        string que = LWGlobals.LessonList[LWGlobals.CurrentGenderPosition];
+                        string foreignWord = LWGlobals.LessonList[LWGlobals.CurrentGenderPosition];
                         section.Add(new PeldetoStringElement(LWGlobals.strLblWhatFrgnGend + "\n" + theGender));
                         string strGenderData = LWGlobals.LessonList[LWGlobals.CurrentLessonLinePosition];
                         // Only the first character is parsed as a single-digit gender index.
                         string strGenderType = strGenderData.Substring(0, 1);
                         int intNounPosition = LWGlobals.CurrentGenderPosition + 1;
-                        answerText = string.Format("{0}", LWGlobals.arrGenderPrefixes[int.Parse(strGenderType)] + LWGlobals.LessonList[intNounPosition] + " (" + LWGlobals.ShortGender(LWGlobals.arrGenderSexes[int.Parse(strGenderType)]) + ")");
+                        answerText = LWGlobals.arrGenderPrefixes[int.Parse(strGenderType)] + LWGlobals.LessonList[intNounPosition] + " (" + LWGlobals.ShortGender(LWGlobals.arrGenderSexes[int.Parse(strGenderType)]) + ")";
                         width = PeldetoExtensions.ElementWidth(answerText);
-                        audioElement = new PeldetoAudioElement(answerText, LWGlobals.strAudioPath + Path.DirectorySeparatorChar + que.ToLower(), this);
+                        audioElement = new PeldetoAudioElement(answerText, LWGlobals.strAudioPath + Path.DirectorySeparatorChar + foreignWord.ToLower(), this);
                         break;
                     default:
-                        answerText = string.Format("{0}", whatNative);
+                        answerText = whatNative;
                         width = PeldetoExtensions.ElementWidth(whatNative);
                         break;
                 }
@@ -155,15 +155,15 @@ namespace Peldeto
 
 				var answer = new PeldetoStringElement("");
 				section.Add(answer);
-                Action aNavLeft = delegate
+                Action audioTapped = delegate
                 {
                 };
                 if (_isSentence)
                 {
-                    aNavLeft = null;
+                    audioTapped = null;
                 }
 
-				section.Add(new PeldetoNavigationElement(LWGlobals.strLblNext, LWGlobals.strLblBack2Menu, aNavLeft, delegate
+				section.Add(new PeldetoNavigationElement(LWGlobals.strLblNext, LWGlobals.strLblBack2Menu, audioTapped, delegate
 				{
 					// An empty caption means the answer is not yet revealed: the first Next stores
 					// the typed answer, the second moves to the previous word.
@@ -203,7 +203,7 @@ namespace Peldeto
                                 LWGlobals.CurrentGenderPosition -= 6;
                                 break;
                         }
-						ShowEngToForTestWord(wordHeading);
+						ShowTestWord(wordHeading);
 					}
 				}, delegate {
 					Finish();
@@ -229,7 +229,7 @@ namespace Peldeto
                     Finish();
                     //Go to test results
                     LWGlobals.CurrentLessonLinePosition = LWGlobals.StartOfTestPosition;
-                    Intent intent = new Intent(this, (typeof(ShowTestResultsActivity)));
+                    Intent intent = new Intent(this, typeof(ShowTestResultsActivity));
                     intent.PutExtra("TestType", (int)testType);
                     intent.PutExtra("WordSpacing", wordSpacing);
                     StartActivity(intent);

@@ -113,15 +113,15 @@ namespace Peldeto
                 // Audio is attached only when a native word exists, and the clip path is the audio
                 // folder plus the lower-cased foreign word.
                 if (!string.IsNullOrEmpty (tmpNative)) {
-                    PeldetoAudioElement AE;
+                    PeldetoAudioElement audioElement;
                     if(!string.IsNullOrEmpty (tmpWordGender))
-                        AE = new PeldetoAudioElement (LWGlobals.strLblIs + System.Environment.NewLine + tmpNative + " " + tmpWordGender,
+                        audioElement = new PeldetoAudioElement (LWGlobals.strLblIs + System.Environment.NewLine + tmpNative + " " + tmpWordGender,
                                                        LWGlobals.strAudioPath + Path.DirectorySeparatorChar + tmpForeign.ToLower (), this);
                     else
-                    AE = new PeldetoAudioElement (LWGlobals.strLblIs + System.Environment.NewLine + tmpNative,
+                    audioElement = new PeldetoAudioElement (LWGlobals.strLblIs + System.Environment.NewLine + tmpNative,
                                                   LWGlobals.strAudioPath + Path.DirectorySeparatorChar + tmpForeign.ToLower (), this);
-                    section.Add (AE);
-                    AE.Play ();
+                    section.Add (audioElement);
+                    audioElement.Play ();
                 }
                 LWGlobals.CurrentLessonLinePosition++;
                 
@@ -165,11 +165,11 @@ namespace Peldeto
                 // places it at the start of the last word record.
                 LWGlobals.NextLessonLinePosition  = LWGlobals.CurrentLessonLinePosition;
                 LWGlobals.CurrentLessonLinePosition -= 6;
-                Intent InputIntent3 = new Intent (this, typeof(ShowTestsActivity));
-                InputIntent3.PutExtra ("TestType", (int)TestType.ForeignToEnglish);
+                Intent testIntent = new Intent (this, typeof(ShowTestsActivity));
+                testIntent.PutExtra ("TestType", (int)TestType.ForeignToEnglish);
                 // WordSpacing 6 tells the test how many lines make up each word record.
-                InputIntent3.PutExtra ("WordSpacing", 6);
-                StartActivity (InputIntent3);
+                testIntent.PutExtra ("WordSpacing", 6);
+                StartActivity (testIntent);
             }
         }
     }
