@@ -52,9 +52,9 @@ namespace Peldeto
 							LWGlobals.PeldetoMediaPlayer.Prepare();
 							// These handlers are added on every prepare, so they pile up on the
 							// shared player.
-							LWGlobals.PeldetoMediaPlayer.VideoSizeChanged += delegate(object sender, MediaPlayer.VideoSizeChangedEventArgs e) { return;};
-							LWGlobals.PeldetoMediaPlayer.Prepared += delegate {;return;};
-							LWGlobals.PeldetoMediaPlayer.Completion += delegate {;return;};
+							LWGlobals.PeldetoMediaPlayer.VideoSizeChanged += delegate { };
+							LWGlobals.PeldetoMediaPlayer.Prepared += delegate { };
+							LWGlobals.PeldetoMediaPlayer.Completion += delegate { };
 							LWGlobals.PeldetoMediaPlayer.Looping = false;
 							_audioLoad = ++_playerLoads;
 						}

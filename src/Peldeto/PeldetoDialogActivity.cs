@@ -15,15 +15,11 @@ namespace Peldeto
 
     public class PeldetoDialogActivity : DialogActivity
     {
-        #region CTor
-
         /// <summary>
         /// The most recently created dialog activity. The static helper below uses it to move
         /// between screens without needing an activity passed in.
         /// </summary>
         private static PeldetoDialogActivity self = null;
-
-        #endregion 
 
         public PeldetoDialogActivity()
             : base()

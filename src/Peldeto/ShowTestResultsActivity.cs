@@ -54,7 +54,7 @@ namespace Peldeto
                         int intNounPosition = LWGlobals.CurrentGenderPosition + 1;
                         // The first character of the gender line indexes prefix and sex arrays;
                         // the noun is on the line after the gender position.
-                        string answerText = string.Format("{0}", LWGlobals.arrGenderPrefixes[int.Parse(strGenderType)] + LWGlobals.LessonList[intNounPosition] + " (" + LWGlobals.ShortGender(LWGlobals.arrGenderSexes[int.Parse(strGenderType)]) + ")");
+                        string answerText = LWGlobals.arrGenderPrefixes[int.Parse(strGenderType)] + LWGlobals.LessonList[intNounPosition] + " (" + LWGlobals.ShortGender(LWGlobals.arrGenderSexes[int.Parse(strGenderType)]) + ")";
                         section.Add(new PeldetoResultElement(LWGlobals.LessonList[LWGlobals.CurrentGenderPosition], answerText, LWGlobals.AnswerList[answerIndex], LWGlobals.strAudioPath + Path.DirectorySeparatorChar + LWGlobals.LessonList[LWGlobals.CurrentGenderPosition].ToLower(), this));
                         LWGlobals.CurrentLessonLinePosition += wordSpacing;
                         LWGlobals.CurrentGenderPosition += 6;
